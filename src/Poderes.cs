@@ -46,6 +46,7 @@ public class Poderes : MonoBehaviour
     {
 
         Wallrun();
+        SpeedBoost();
         // The >= 0 check lets the budget dip below zero by one frame's time. Refill runs at twice
         // the drain rate and can overshoot the total by one step.
         if (Input.GetMouseButton(0) && bb.CurrentamountOfSlowTime >= 0)
