@@ -226,7 +226,7 @@ public class InputManager : MonoBehaviour
             Vector3 initialSpeed = bb.myRigidbody.velocity;
             currentGravity = originalGravity;
             bb.myRigidbody.velocity = new Vector3(bb.myRigidbody.velocity.x, 0, bb.myRigidbody.velocity.z);
-            bb.myRigidbody.AddForce(new Vector3(initialSpeed.x, -bb.JumpForce / 4f , initialSpeed.z));
+            bb.myRigidbody.AddForce(new Vector3(initialSpeed.x, bb.JumpForce / 4f , initialSpeed.z));
             doubleJUmped = true;
             bb.currentMoveType.DeInit();
             bb.currentMoveType = bb.i_jumping;

@@ -157,6 +157,21 @@ public class JobTests
     }
 
     [Fact]
+    public void DoubleJumpAfterAJumpOffTheEdgePushesUp()
+    {
+        // Space in the frame the player passes the ground's edge is a ground jump that no ground
+        // check clears, so the next Space in the air is the double jump alone.
+        player.transform.position = new Vector3(0, 0, -3.8f);
+        Run(1, "Space");
+        Assert.False(im.isGrounded);
+        Run(8);
+        Run(1, "Space");
+        Assert.Equal(1, Count("sound Jump at"));
+        Run(1);
+        Assert.True(bb.myRigidbody.velocity.y > 0);
+    }
+
+    [Fact]
     public void StandingOnAnAtachaoPlatformParentsPlayerAndCamera()
     {
         Assert.Null(player.transform.parent);
