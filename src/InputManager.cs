@@ -54,7 +54,7 @@ public class InputManager : MonoBehaviour
 
 
     bool justJumped;
-    bool doubleJUmped;
+    bool doubleJumped;
 
     public bool wallrunJustRotated;
     public bool wallrunJustRotatedMemo;
@@ -221,13 +221,13 @@ public class InputManager : MonoBehaviour
         // If the player left the ground without jumping, this block runs in the same call as the
         // first one, since that block has just set justJumped. Vertical speed is zeroed and fall
         // gravity reset before the push.
-        if(justJumped == true && bb.powa.doubleJumpActive && doubleJUmped == false && !isGrounded && !bb.powa.wallrunning)
+        if(justJumped == true && bb.powa.doubleJumpActive && doubleJumped == false && !isGrounded && !bb.powa.wallrunning)
         {
             Vector3 initialSpeed = bb.myRigidbody.velocity;
             currentGravity = originalGravity;
             bb.myRigidbody.velocity = new Vector3(bb.myRigidbody.velocity.x, 0, bb.myRigidbody.velocity.z);
             bb.myRigidbody.AddForce(new Vector3(initialSpeed.x, bb.JumpForce / 4f , initialSpeed.z));
-            doubleJUmped = true;
+            doubleJumped = true;
             bb.currentMoveType.DeInit();
             bb.currentMoveType = bb.i_jumping;
             bb.i_jumping.Init();
@@ -285,7 +285,7 @@ public class InputManager : MonoBehaviour
         {
             justJumped = false;
             currentGravity = originalGravity;
-            doubleJUmped = false;
+            doubleJumped = false;
             bb.powa.walljumping = false;
             // Standing on an object tagged "Atachao" parents both player and camera to it.
             if (Physics.Raycast(bb.playerTransform.position + Vector3.up * 1f, Vector3.down, out sphereHit, 1f))
