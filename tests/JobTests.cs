@@ -75,7 +75,7 @@ public class JobTests
     public void PressFromRestPushesByTheForceOverTen()
     {
         Run(2, "W");
-        Assert.Equal((im.FEforce / 10 + bb.WalkSpeedMultiplier * 0.02f) * 0.02f, bb.myRigidbody.velocity.z, 4);
+        Assert.Equal((im.FEforce / 10 + bb.WalkSpeedMultiplier * Time.fixedDeltaTime) * Time.fixedDeltaTime, bb.myRigidbody.velocity.z, 4);
     }
 
     [Fact]
@@ -122,7 +122,7 @@ public class JobTests
         Run(1, "Space");
         RunUntil(() => !im.isGrounded);
         Run(10);
-        Assert.Equal(original - im.gravtyAcceleration * 0.02f * 11, Physics.gravity.y, 3);
+        Assert.Equal(original - im.gravtyAcceleration * Time.fixedDeltaTime * 11, Physics.gravity.y, 3);
         RunUntil(() => im.isGrounded);
         Assert.Equal(original, Physics.gravity.y, 4);
     }
@@ -135,7 +135,7 @@ public class JobTests
         Run(15);
         Run(1, "Space");
         Assert.Equal(0f, bb.myRigidbody.velocity.y);
-        Assert.Equal(original - im.gravtyAcceleration * 0.02f, Physics.gravity.y, 3);
+        Assert.Equal(original - im.gravtyAcceleration * Time.fixedDeltaTime, Physics.gravity.y, 3);
         Assert.Same(bb.i_jumping, bb.currentMoveType);
         Run(1);
         Assert.True(bb.myRigidbody.velocity.y > 0);
@@ -233,11 +233,11 @@ public class JobTests
         float budget = bb.CurrentamountOfSlowTime;
         Run(10, "Mouse0");
         Assert.Equal(0.5f, Time.timeScale);
-        Assert.Equal(budget - 0.02f - 9 * 0.01f, bb.CurrentamountOfSlowTime, 4);
+        Assert.Equal(budget - Time.fixedDeltaTime - 9 * 0.01f, bb.CurrentamountOfSlowTime, 4);
         budget = bb.CurrentamountOfSlowTime;
         Run(2);
         Assert.Equal(1f, Time.timeScale);
-        Assert.Equal(budget + 2 * (0.01f + 0.02f), bb.CurrentamountOfSlowTime, 4);
+        Assert.Equal(budget + 2 * (0.01f + Time.fixedDeltaTime), bb.CurrentamountOfSlowTime, 4);
     }
 
     [Fact]
