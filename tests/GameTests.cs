@@ -7,10 +7,10 @@ using Xunit;
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
 
 /// <summary>
-/// One test a job of the game on the example's level, driven only through the engine's frame loop
-/// and held keys, each followed by the rules that the job rests on.
+/// The game's moves and features on the example's level, driven only through the engine's frame
+/// loop and held keys, each followed by the rules that it rests on.
 /// </summary>
-public class JobTests
+public class GameTests
 {
     readonly Level level = new Level();
     readonly GameObject player;
@@ -18,7 +18,7 @@ public class JobTests
     readonly InputManager im;
     readonly StringWriter output = new StringWriter();
 
-    public JobTests()
+    public GameTests()
     {
         Console.SetOut(output);
         player = level["Player"];
